@@ -63,7 +63,7 @@ public class AmisStar : MonoBehaviour {
                 initPath = true;
                 // Only the last recorded waypoint becomes the target; the NavMeshAgent finds its
                 // own way there.
-                target = path[pathCount[0] - 1, selectedPathId];
+                target = path[pathCount[selectedPathId] - 1, selectedPathId];
                 this.transform.LookAt(target);
 
             }

@@ -57,11 +57,15 @@ public abstract class HostTest : IDisposable
 
 	protected static Jammu Jammu { get { return Find("Jamnu").GetComponent<Jammu>(); } }
 
-	/// <summary>Puts the sprite first in the queue and drops its item at the mouse, as a player would.</summary>
+	/// <summary>
+	/// Puts the sprite first in the queue and drops its item at the mouse, as a player would; null where the
+	/// item is gone by the end of that frame.
+	/// </summary>
 	protected static GameObject Drop(int spriteId, int x, int z)
 	{
 		Gui.buttonSprites[0].spriteId = spriteId;
+		GameObject[] before = Engine.Objects.ToArray();
 		Run("mouse " + x + " " + z, "press", "release");
-		return Engine.Objects.Last(g => g.name == "prefab(Clone)");
+		return Engine.Objects.Except(before).FirstOrDefault(g => g.name == "prefab(Clone)");
 	}
 }

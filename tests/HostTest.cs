@@ -14,11 +14,11 @@ using Xunit;
 public abstract class HostTest : IDisposable
 {
 	readonly TextWriter console = Console.Out;
+	readonly string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid());
 	protected readonly StringWriter output = new StringWriter();
 
 	protected HostTest()
 	{
-		string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid());
 		Directory.CreateDirectory(folder);
 		Directory.SetCurrentDirectory(folder);
 		Console.SetOut(output);
@@ -28,6 +28,8 @@ public abstract class HostTest : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		Directory.SetCurrentDirectory(Path.GetTempPath());
+		Directory.Delete(folder, true);
 	}
 
 	protected static void Run(params string[] commands)

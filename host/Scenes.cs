@@ -147,7 +147,7 @@ public static class Scenes
 		Collide<BoxCollider>(obstacle, 10, 6, 10);
 		obstacle.AddComponent<ObjectCalc>();
 
-		GameObject amis = Make("AmisStar walker", -16, 0, -5);
+		GameObject amis = Make("AmisStar walker", -16, 0, -2);
 		amis.AddComponent<AmisStar>();
 		amis.AddComponent<NavMeshAgent>();
 		Make("AI walker", 2, 0, -14).AddComponent<AI>();

@@ -94,7 +94,7 @@ public class AmisStar : MonoBehaviour {
                     hit.collider.GetComponent<ObjectCalc>().calculated = true;
                     clearWay = false;
 
-                    Ray ray2 = new Ray(hit.point, transform.position);
+                    Ray ray2 = new Ray(hit.point, transform.position - hit.point);
                     RaycastHit hit2;
                     // Layer 8 holds the Box markers. The Box this ray hits becomes the start of
                     // the search.
@@ -141,7 +141,7 @@ public class AmisStar : MonoBehaviour {
         
         int count = 0;
         GameObject[] objs = new GameObject[8];
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < 8; i++)
         {
             Ray ray = new Ray();
             if (i == 0)
@@ -215,10 +215,12 @@ public class AmisStar : MonoBehaviour {
             {
                 if (Vector3.Distance(objs[i].transform.position, target) < dist)
                 {
+                    dist2 = dist;
+                    best2 = best1;
                     dist = Vector3.Distance(objs[i].transform.position, target);
                     best1 = i;
                 }
-                if (Vector3.Distance(objs[i].transform.position, target) < dist2 && Vector3.Distance(objs[i].transform.position, target) > dist)
+                else if (Vector3.Distance(objs[i].transform.position, target) < dist2)
                 {
                     dist2 = Vector3.Distance(objs[i].transform.position, target);
                     best2 = i;
@@ -229,9 +231,10 @@ public class AmisStar : MonoBehaviour {
         {
             Debug.Log("LET THE ERRORSHITSTORM BEGIN!");
         }
-        // The first step with at least two candidates starts both routes. A route whose start sees
-        // target with no layer-9 Object in between is taken at once, route 0 first.
-        if (count > 1 && !twoWaysFound)
+        // The first step with a candidate starts both routes, at one marker when it is the only one.
+        // A route whose start sees target with no layer-9 Object in between is taken at once, route
+        // 0 first.
+        if (count > 0 && !twoWaysFound)
         {
             path[pathCount[0], 0] = objs[best1].transform.position;
             objs[best1].GetComponent<BoxDetect>().Calced = true;
@@ -241,7 +244,7 @@ public class AmisStar : MonoBehaviour {
             pathCount[1]++;
             twoWaysFound = true;
 
-            Ray ray = new Ray(objs[best1].transform.position, target);
+            Ray ray = new Ray(objs[best1].transform.position, target - objs[best1].transform.position);
             RaycastHit hit;
             bool path1 = true;
             bool path2 = true;
@@ -253,7 +256,7 @@ public class AmisStar : MonoBehaviour {
                 }
             }
 
-            Ray ray2 = new Ray(objs[best2].transform.position, target);
+            Ray ray2 = new Ray(objs[best2].transform.position, target - objs[best2].transform.position);
             RaycastHit hit2;
             if (Physics.Raycast(ray2, out hit2, Mathf.Infinity, 1 << 9))
             {
@@ -286,14 +289,15 @@ public class AmisStar : MonoBehaviour {
         }   
         else
         {
-            if (twoWaysFound)
+            if (twoWaysFound && count > 0)
             {
                 // Adds one marker to route id and recurses until the layer-9 ray from its end is
-                // unobstructed. pathCalced counts the routes that have finished.
+                // unobstructed; a dead end leaves the route unfinished. pathCalced counts the routes
+                // that have finished.
                 path[pathCount[id], id] = objs[best1].transform.position;
                 objs[best1].GetComponent<BoxDetect>().Calced = true;
                 pathCount[id]++;
-                Ray ray = new Ray(objs[best1].transform.position, target);
+                Ray ray = new Ray(objs[best1].transform.position, target - objs[best1].transform.position);
                 RaycastHit hit;
                 bool newboxcalc = true;
                 if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << 9))

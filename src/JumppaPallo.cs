@@ -21,7 +21,7 @@ public class JumppaPallo : MonoBehaviour {
 	
 	}
 	
-	void FixedUpdate () 
+	void Update () 
 	{
 	Ray invis =  Camera.main.ScreenPointToRay(Input.mousePosition);
 	RaycastHit trimisible;

@@ -17,6 +17,8 @@ public class Move : MonoBehaviour {
 	
 	bool start = false;
 	
+	bool released = false;
+	
 	float velocity = 0;	
 	
 	Vector3 startPoint;
@@ -138,8 +140,9 @@ public class Move : MonoBehaviour {
 			}
 		}
 		
-		if(Input.GetMouseButtonUp(0))
+		if(released)
 		{			
+			released = false;
 			endPoint = transform.position;
 			direction = startPoint - endPoint;
 		
@@ -300,6 +303,11 @@ public class Move : MonoBehaviour {
 		// between the two values.
 		pieceInHand.GetComponent<tk2dSprite>().spriteId = guiItem.buttonSprites[0].spriteId;
 		
+		// A release is a frame's input, so it is kept here for the next physics step to act on once.
+		if(Input.GetMouseButtonUp(0))
+		{
+			released = true;
+		}
 	}
 	
 	// Use this for initialization

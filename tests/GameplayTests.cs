@@ -13,6 +13,8 @@ public class GameplayTests : HostTest
 	[Fact]
 	public void HudShiftsTheQueueTurnsTheClockAndCountsTheScore()
 	{
+		// A cat, so that no drawn mörkö takes a life and reloads the level within the five seconds.
+		Gui.buttonSprites[0].spriteId = 10;
 		tk2dSprite[] queue = Gui.buttonSprites.ToArray();
 		Vector3 hand = Gui.minutePointer.transform.position;
 		float score = GameManager.Instance.PlayerScore;
@@ -44,7 +46,7 @@ public class GameplayTests : HostTest
 		Assert.Equal("BeerBotle", Drop(6, -8, 16).tag);
 		Assert.Equal(1, Jammu.BeerCount);
 		Gui.buttonSprites[0].spriteId = 0;
-		Run("mouse 16 -16", "press", "mouse 12 -16", "release");
+		Run("mouse 16 -16", "press", "mouse 12 -16", "release", "wait 0.02");
 		Assert.True(Engine.Objects.Last(g => g.name == "prefab(Clone)").rigidbody.velocity.x > 0);
 		foreach (string clip in new[] { "bearRoar", "morkoaani", "beartrap", "box", "bottle", "superball" })
 		{

@@ -60,14 +60,14 @@ public abstract class HostTest : IDisposable
 	protected static Jammu Jammu { get { return Find("Jamnu").GetComponent<Jammu>(); } }
 
 	/// <summary>
-	/// Puts the sprite first in the queue and drops its item at the mouse, as a player would; null where the
-	/// item is gone by the end of that frame.
+	/// Puts the sprite first in the queue and drops its item at the mouse, as a player would; the item comes
+	/// at the physics step after the release. Null where it is gone by the end of that frame.
 	/// </summary>
 	protected static GameObject Drop(int spriteId, int x, int z)
 	{
 		Gui.buttonSprites[0].spriteId = spriteId;
 		GameObject[] before = Engine.Objects.ToArray();
-		Run("mouse " + x + " " + z, "press", "release");
+		Run("mouse " + x + " " + z, "press", "release", "wait 0.02");
 		return Engine.Objects.Except(before).FirstOrDefault(g => g.name == "prefab(Clone)");
 	}
 }

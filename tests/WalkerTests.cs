@@ -26,19 +26,27 @@ public class WalkerTests : HostTest
 		Assert.False(marker.Calced);
 	}
 
-	[Fact]
-	public void AmisStarDetoursToTheEndOfTheChosenRouteOnce()
+	/// <summary>From the scene's start both routes grow and route 1 ends nearer ALKO; from the others route 0
+	/// does, or route 1's first marker already sees ALKO.</summary>
+	[Theory]
+	[InlineData(-16, -2, 1, 5)]
+	[InlineData(-14, -16, 0, 2)]
+	[InlineData(-20, -1, 1, 1)]
+	public void AmisStarDetoursToTheEndOfTheChosenRouteOnce(float x, float z, int route, int markers)
 	{
 		AmisStar walker = Find("AmisStar walker").GetComponent<AmisStar>();
-		Run("wait 2");
+		walker.transform.position = new Vector3(x, 0, z);
+		Run("wait 3");
 		Assert.Contains("New path", output.ToString());
 		Assert.True(Find("Obstacle").GetComponent<ObjectCalc>().calculated);
-		int route = Field<int>(walker, "selectedPathId");
-		Vector3 end = Field<Vector3[,]>(walker, "path")[Field<int[]>(walker, "pathCount")[route] - 1, route];
-		Assert.Equal(1, route);
-		Assert.Equal(end, walker.target);
+		Assert.Equal(route, Field<int>(walker, "selectedPathId"));
+		Assert.Equal(markers, Field<int[]>(walker, "pathCount")[route]);
+		Assert.Equal(Field<Vector3[,]>(walker, "path")[markers - 1, route], walker.target);
+		Vector3 alko = Find("ALKO").transform.position;
+		RaycastHit hit;
+		Assert.False(Physics.Raycast(new Ray(walker.target, alko - walker.target), out hit, Vector3.Distance(walker.target, alko), 1 << 9));
 		Run("wait 10");
-		Assert.Equal(Find("ALKO").transform.position, walker.target);
+		Assert.Equal(alko, walker.target);
 		Assert.Equal(1, Count("New path"));
 	}
 

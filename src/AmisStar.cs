@@ -46,8 +46,8 @@ public class AmisStar : MonoBehaviour {
         pathId = 0;
         path = new Vector3[100, 2];
         clearWay = true;
-       GameObject[] winot = GameObject.FindGameObjectsWithTag("Box");
-        foreach (GameObject box in winot)
+       GameObject[] boxes = GameObject.FindGameObjectsWithTag("Box");
+        foreach (GameObject box in boxes)
         {
             box.GetComponent<BoxDetect>().Calced = false;
         }
@@ -316,9 +316,9 @@ public class AmisStar : MonoBehaviour {
                     // goes to route 0.
                     if (pathCalced == 2)
                     {
-                        float dist11= Vector3.Distance(path[pathCount[0] - 1, 0], target);
-                        float dist12 = Vector3.Distance(path[pathCount[1] - 1, 1], target);
-                        if (dist11 <= dist12)
+                        float route0Distance= Vector3.Distance(path[pathCount[0] - 1, 0], target);
+                        float route1Distance = Vector3.Distance(path[pathCount[1] - 1, 1], target);
+                        if (route0Distance <= route1Distance)
                         {
                             selectedPathId = 0;
                         }

@@ -7,7 +7,7 @@ using UnityEngine;
 public class JumppaPallo : MonoBehaviour {
 	
 	bool start = false;
-	bool parent = false;
+	bool grabbed = false;
 	float velocity = 0;
 	
 	Vector3 startPoint;
@@ -23,16 +23,16 @@ public class JumppaPallo : MonoBehaviour {
 	
 	void Update () 
 	{
-	Ray invis =  Camera.main.ScreenPointToRay(Input.mousePosition);
-	RaycastHit trimisible;
+	Ray ray =  Camera.main.ScreenPointToRay(Input.mousePosition);
+	RaycastHit hit;
 	
-	// Once parent is set by a click, the ball stops following the cursor when the button is not
+	// Once grabbed is set by a click, the ball stops following the cursor when the button is not
 	// held.
-	if(parent == false && Physics.Raycast(invis, out trimisible, 300f))
+	if(grabbed == false && Physics.Raycast(ray, out hit, 300f))
 		{
-		if (trimisible.collider.tag == "Plane")
+		if (hit.collider.tag == "Plane")
 		{
-			transform.position = new Vector3 (trimisible.point.x,trimisible.point.y + 0.7f, trimisible.point.z);
+			transform.position = new Vector3 (hit.point.x,hit.point.y + 0.7f, hit.point.z);
 			// Kinematic while hovering so physics does not move it away from the cursor.
 			gameObject.rigidbody.isKinematic = true;
         }
@@ -41,14 +41,14 @@ public class JumppaPallo : MonoBehaviour {
 		
 		if(Input.GetMouseButton(0))
 		{
-			parent = true;
+			grabbed = true;
 			
 			
-			if(Physics.Raycast(invis, out trimisible, 200f))	
+			if(Physics.Raycast(ray, out hit, 200f))	
 			{
-				if(trimisible.collider.tag == "Plane")
+				if(hit.collider.tag == "Plane")
 				{
-					transform.position = new Vector3 (trimisible.point.x,trimisible.point.y + 0.7f, trimisible.point.z);
+					transform.position = new Vector3 (hit.point.x,hit.point.y + 0.7f, hit.point.z);
 				
 					if(start == false)
 					{

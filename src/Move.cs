@@ -106,27 +106,27 @@ public class Move : MonoBehaviour {
 	
 	void Movement(float speed)
 	{
-		Ray invis =  Camera.main.ScreenPointToRay(Input.mousePosition);
-		RaycastHit trimisible;
+		Ray ray =  Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hit;
 		
 		// Layer mask 4096 is bit 12, so only colliders on layer 12 are hit.
-		if(Physics.Raycast(invis, out trimisible, 200f, 4096))
+		if(Physics.Raycast(ray, out hit, 200f, 4096))
 		{
-			if(trimisible.collider.tag == "Plane")
+			if(hit.collider.tag == "Plane")
 			{
 				// Hovering holds the piece 1.5 units above the ground; while dragging it drops to
 				// 0.6.
-				transform.position = new Vector3 (trimisible.point.x,trimisible.point.y + 1.5f, trimisible.point.z);
+				transform.position = new Vector3 (hit.point.x,hit.point.y + 1.5f, hit.point.z);
 			}
 		}	
 		
 		if(Input.GetMouseButton(0))
 		{			
-			if(Physics.Raycast(invis, out trimisible, 200f, 4096))	
+			if(Physics.Raycast(ray, out hit, 200f, 4096))	
 			{
-				if(trimisible.collider.tag == "Plane")
+				if(hit.collider.tag == "Plane")
 				{
-					transform.position = new Vector3 (trimisible.point.x,trimisible.point.y + 0.6f, trimisible.point.z);
+					transform.position = new Vector3 (hit.point.x,hit.point.y + 0.6f, hit.point.z);
 
 					if(start == false)
 					{

@@ -17,7 +17,7 @@ public class BoxDetect : MonoBehaviour
     {
         if (Calced == true)
         {
-            calcTimer += Time.deltaTime * 1;
+            calcTimer += Time.deltaTime;
             // Calced clears once about 0.1 s of frame time has built up, so it stays true across
             // several frames; the timer restarts from zero each time.
             if (calcTimer >= 0.1f)

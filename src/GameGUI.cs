@@ -33,8 +33,7 @@ public class GameGUI : MonoBehaviour {
         addScore = true;
         buttonSprites = new tk2dSprite[3];
 		for (int i = 0; i < buttonSprites.Length; i++) {
-            tk2dSprite pre=(tk2dSprite)Instantiate(prefab.GetComponent<tk2dSprite>(),Vector3.zero,Quaternion.identity);
-			buttonSprites[i] = pre;
+			buttonSprites[i] = (tk2dSprite)Instantiate(prefab.GetComponent<tk2dSprite>(),Vector3.zero,Quaternion.identity);
 		}
 
         // The first three items are uniform over all 12 sprite ids, since the upper bound is
@@ -60,10 +59,8 @@ public class GameGUI : MonoBehaviour {
             buttonSprites[1].transform.position = buttonSprites[0].transform.position;
             buttonSprites[2].transform.position = vec;
             Destroy(buttonSprites[0].gameObject);
-            tk2dSprite temp=buttonSprites[1];
-            tk2dSprite temp2=buttonSprites[2];
-            buttonSprites[0] = temp;
-            buttonSprites[1] = temp2;
+            buttonSprites[0] = buttonSprites[1];
+            buttonSprites[1] = buttonSprites[2];
 
             buttonSprites[2] = (tk2dSprite)Instantiate(prefab.GetComponent<tk2dSprite>(),new Vector3(xPosition,yPosition,0),Quaternion.identity);
             // Weighted draw over [1, 1072], where each band's width is its weight. Id 0 gets 300

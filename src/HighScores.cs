@@ -14,12 +14,10 @@ public class HighScores : MonoBehaviour {
 	void Awake () {
         MusicManager.Instance.musicVolume = 1;
         GameManager.Instance.setGameState(GameManager.GameState.Highscorelevel);
-		highscore = new List<Scores> ();
 		highscore = HighScoreManager.Instance.getHighScore ();
 		
 		int i = 0;
 		foreach (Scores h in highscore) {
-			HighScoreManager.Instance.getHighScore ();
 			// Needs playerHighScores to have at least as many entries as stored rows, up to 10.
 			playerHighScores [i].text = (i + 1).ToString()+"  "+h.name + "         " + h.score;
 			playerHighScores[i].Commit();

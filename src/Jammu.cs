@@ -46,7 +46,7 @@ public class Jammu : MonoBehaviour
 		// it.
 		if(promiles >= 0)
 		{
-			promiles -= 1 * Time.deltaTime;
+			promiles -= Time.deltaTime;
 		}
 		
 		

@@ -236,7 +236,7 @@ public class Move : MonoBehaviour {
 	
 	public void force(GameObject game)
 	{
-		game.gameObject.GetComponent<Rigidbody>().AddForce(direction*(velocity * 2));
+		game.GetComponent<Rigidbody>().AddForce(direction*(velocity * 2));
 	}
 	
 	/// <summary>

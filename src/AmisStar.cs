@@ -146,41 +146,41 @@ public class AmisStar : MonoBehaviour {
             Ray ray = new Ray();
             if (i == 0)
             {                
-                ray = new Ray(g.transform.position, g.gameObject.transform.forward);
+                ray = new Ray(g.transform.position, g.transform.forward);
             }
             if (i == 1)
             {
-                ray = new Ray(g.transform.position, g.gameObject.transform.forward+g.gameObject.transform.right);
+                ray = new Ray(g.transform.position, g.transform.forward+g.transform.right);
             }
 
             if (i == 2)
             {
-                ray = new Ray(g.transform.position, g.gameObject.transform.right);
+                ray = new Ray(g.transform.position, g.transform.right);
             }
 
             if (i == 3)
             {
-                ray = new Ray(g.transform.position, -1*g.gameObject.transform.forward+g.gameObject.transform.right);
+                ray = new Ray(g.transform.position, -1*g.transform.forward+g.transform.right);
             }
 
             if (i == 4)
             {
-                ray = new Ray(g.transform.position, -1 * g.gameObject.transform.forward);
+                ray = new Ray(g.transform.position, -1 * g.transform.forward);
             }
 
             if (i == 5)
             {
-                ray = new Ray(g.transform.position, -1 * g.gameObject.transform.forward-g.gameObject.transform.right);
+                ray = new Ray(g.transform.position, -1 * g.transform.forward-g.transform.right);
             }
 
             if (i == 6)
             {
-                ray = new Ray(g.transform.position, -1 * g.gameObject.transform.right);
+                ray = new Ray(g.transform.position, -1 * g.transform.right);
             }
             
             if (i == 7)
             {
-                ray = new Ray(g.transform.position, g.gameObject.transform.forward-g.gameObject.transform.right);
+                ray = new Ray(g.transform.position, g.transform.forward-g.transform.right);
             }
             RaycastHit hit;            
             if (Physics.Raycast(ray, out hit, scale, 1 << 8))

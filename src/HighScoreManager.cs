@@ -56,7 +56,7 @@ public class HighScoreManager : MonoBehaviour {
         List<Scores> highscore = new List<Scores>();
 
         // Reads rows until the first missing key, so a gap ends the table.
-        for (int i = 1; i <= HighScoreManager.HighScoreBoardLength && PlayerPrefs.HasKey("HighScore" + i + "score"); i++)
+        for (int i = 1; i <= HighScoreBoardLength && PlayerPrefs.HasKey("HighScore" + i + "score"); i++)
         {
             Scores high = new Scores();
             high.score=PlayerPrefs.GetInt("HighScore"+i +"score");
@@ -97,7 +97,7 @@ public class HighScoreManager : MonoBehaviour {
             }
         }
         // Only the first 10 rows are written, so an entry pushed to row 11 drops out of storage.
-        for (int i = 1; i <= HighScoreManager.HighScoreBoardLength && i<=highscore.Count; i++)
+        for (int i = 1; i <= HighScoreBoardLength && i<=highscore.Count; i++)
         {
             PlayerPrefs.SetString("HighScore" + i + "name", highscore[i-1].name);
             PlayerPrefs.SetInt("HighScore" + i + "score", highscore[i-1].score);
@@ -108,7 +108,7 @@ public class HighScoreManager : MonoBehaviour {
     {
         List<Scores> highscore = new List<Scores>();
 
-        for (int i = 1; i <= HighScoreManager.HighScoreBoardLength && PlayerPrefs.HasKey("HighScore" + i + "score"); i++)
+        for (int i = 1; i <= HighScoreBoardLength && PlayerPrefs.HasKey("HighScore" + i + "score"); i++)
         {
             Scores high = new Scores();
             high.score = PlayerPrefs.GetInt("HighScore" + i + "score");
